@@ -1,0 +1,10 @@
+using UnityEngine;
+using Random = UnityEngine.Random;
+
+namespace PowerEngine
+{
+	public class Battle
+	{
+
+	}
+}

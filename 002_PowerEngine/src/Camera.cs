@@ -1,0 +1,27 @@
+using UnityEngine;
+
+namespace PowerEngine {
+	public class Camera
+	{
+		public static void Orthographic()
+		{
+			switch (Screen.orientation)
+			{
+			case ScreenOrientation.LandscapeLeft:
+				UnityEngine.Camera.main.orthographicSize = Screen.height/2;
+				break;
+			case ScreenOrientation.Portrait:
+				UnityEngine.Camera.main.orthographicSize = Screen.width/2;
+				break;
+			case ScreenOrientation.PortraitUpsideDown:
+				break;
+				
+			}
+		}
+		
+		public static void Perspective()
+		{
+			
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace PowerEngine {
+	public class Configuration
+	{
+	
+	}
+}

@@ -1,0 +1,175 @@
+using UnityEngine;
+
+namespace PowerEngine
+{
+		public class GameTime
+		{
+			#region DELTATIME
+			// VARIABLES USED FOR DELTATIME		
+			static float timeAtLastFrame;
+			static float timeAtCurrentFrame;
+			static float deltaTime;
+			static float waitForSeconds;
+
+			// REALTIME SINCE STARTUP - LASTTIMEFRAME = DELTATIME
+			public static float DeltaTime()
+			{
+				timeAtCurrentFrame = Time.realtimeSinceStartup;
+				deltaTime = timeAtCurrentFrame - timeAtLastFrame;
+				timeAtLastFrame = timeAtCurrentFrame;
+				return deltaTime;
+			}
+
+			//WAITS n SECONDS
+			public static void WaitForSeconds(float seconds)
+			{
+				waitForSeconds += Time.deltaTime;
+				if (waitForSeconds > seconds)
+				{
+					waitForSeconds = 0;
+				}
+			}
+		#endregion
+
+		#region CONVERTERS
+		// CONVERTS SECONDS TO n:nn:nn
+		public static string SecondsToTime(int secondsToTime)
+		{
+			int seconds = secondsToTime % 60;
+			int minutes = 0;
+			int hours = 0;
+			string prefix = "";
+			if (secondsToTime > 59)
+			{
+				minutes = secondsToTime / 60;
+				if (minutes > 59)
+				{
+					hours = (minutes / 60);
+					minutes %= 60;
+				}
+				if (hours > 0)
+				{
+					prefix = hours + ":";
+				}
+				if (hours > 23)
+				{
+					hours = 0;
+				}
+			}
+			else
+			{
+			}
+			return string.Format(prefix + "{0:00}:{1:00}", minutes, seconds);
+		}
+		
+		// CONVERTS SECONDS TO HH:MM
+		public static string SecondsToClock(int secondsToClock)
+		{
+			int seconds = 0;
+			int minutes = 0;
+			if (secondsToClock > 59)
+			{
+				seconds = secondsToClock / 60;
+				if (seconds > 59)
+				{
+					minutes = (seconds / 60); 
+					seconds %= 60;
+					if (minutes > 23)
+					{
+						minutes = 0;
+					}
+				}
+			}
+			else
+			{
+				
+			}
+			return string.Format("{0:00}:{1:00}", minutes, seconds);
+		}
+		
+		// CONVERTS MINUTES TO HH:MM
+		public static string MinutesToClock(int minutesToClock)
+		{
+			int minutes = minutesToClock;
+			int hours = 0;
+			if (minutesToClock > 59)
+			{
+				minutes = minutesToClock % 60;
+				hours = (minutesToClock / 60);
+				if (hours > 23)
+				{
+					hours = 0;
+				}
+			}
+			else
+			{
+
+			}
+			return string.Format("{0:00}:{1:00}", hours, minutes);
+		}
+		
+		// CONVERTS MINUTES TO NUMBERS WITH AM OR PM 
+		public static string MinutesTo12HourClock(int minutesToClock)
+		{
+			int minutes = minutesToClock;
+			int hours = 0;
+			string ampm = "AM";
+			
+			bool PM = false;
+			if (minutesToClock > 59)
+			{
+				minutes = minutesToClock % 60;
+				hours = (minutesToClock / 60);
+				if (PM)
+				{
+					ampm = "PM";
+					if (hours > 12) 
+					{
+						hours = 1;
+						PM = false;
+					}
+				}
+				else
+				{
+					ampm = "AM";
+					if (hours > 11)
+					{
+						hours = 0;
+						PM = true;
+					}
+				}
+			}
+			else
+			{
+			
+			}
+			return string.Format("{0:00}:{1:00}" + ampm, hours, minutes);
+		}
+		
+		// CONVERTS MILLISECONDS TO HH:MM And SS
+		public static string MilliSecondsToTime(int milliseconds)
+		{
+			string hours1 = "";
+			string seconds1 = "";
+			int hours = (milliseconds / (1000 * 3600));
+			int minutes = ((milliseconds % (1000 * 3600)) / (1000 * 60));
+			int seconds = (((milliseconds % (1000 * 3600) % (1000 * 60))) / 1000);
+			if (hours > 0)
+			{
+				hours1 = hours + ":";
+			}
+			if (seconds < 10)
+			{
+				seconds1 = "0" + seconds;
+			}
+			else
+			{
+				seconds1 = "" + seconds;
+			}
+			
+			return hours1 + minutes + ":" + seconds1;
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace PowerEngine {
+	class Letterbox
+	{
+		public static void Show(bool show)
+		{
+			
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace PowerEngine
+{
+	internal class Methods
+	{
+
+	}
+}

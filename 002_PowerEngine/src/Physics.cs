@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace PowerEngine {
+	public class Physics
+	{
+		public static void Gravity()
+		{
+
+		}
+	}
+}

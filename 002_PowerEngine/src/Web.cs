@@ -1,0 +1,31 @@
+using UnityEngine;
+
+namespace PowerEngine {
+	public class Web
+	{
+		public static void Download()
+		{
+			
+		}
+		
+		public static void Upload()
+		{
+			
+		}
+
+		public static string Post(string text)
+		{
+			return text;
+		}
+
+		public static string Update(string text)
+		{
+			return text;
+		}
+
+		public static string SourceCode(string url)
+		{
+			return "";
+		}
+	}
+}
