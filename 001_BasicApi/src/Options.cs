@@ -1,5 +1,7 @@
 using UnityEngine;
 using PowerEngine;
+using Camera = UnityEngine.Camera;
+using Physics = UnityEngine.Physics;
 
 /// <summary>
 /// Lays out the options screen from the screen size and drives the volume arrows, the sound toggle
@@ -268,9 +270,11 @@ public class Options : MonoBehaviour {
 
 		// Settings
 		Settings.volume = volume / 10f;
-		// The level is saved and applied on every arrow press, and once in Start.
+		// The level is saved on every arrow press, and once in Start; the listener takes it only
+		// while sound is on, so a muted game stays muted.
 		PlayerPrefs.SetFloat("Volume", Settings.volume);
-		AudioListener.volume = Settings.volume;
+		if(Settings.sound)
+			AudioListener.volume = Settings.volume;
 		
 	}
 	

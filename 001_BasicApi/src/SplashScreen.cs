@@ -1,5 +1,6 @@
 using UnityEngine;
 using PowerEngine;
+using Camera = UnityEngine.Camera;
 
 [RequireComponent(typeof(AudioSource))]
 
@@ -171,9 +172,9 @@ public class SplashScreen : MonoBehaviour {
 				}
 			}
 
-			// Hard cut-off at the total of splashTime in real time. Fade durations are not
-			// counted, so a late screen can be cut short.
-			if(Time.realtimeSinceStartup > splashTime.Sum()) {
+			// Hard cut-off in real time at the total of splashTime plus each screen's two fades of
+			// about a second, with a second to spare, so it ends only a splash that stalls.
+			if(Time.realtimeSinceStartup > splashTime.Sum() + splashTime.Length * 2 + 1) {
 				splashScreen.renderer.enabled = false;
 				splashScreen.collider.enabled = false;
 				mask.renderer.enabled = false;
