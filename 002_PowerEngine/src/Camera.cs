@@ -21,7 +21,7 @@ namespace PowerEngine {
 		
 		public static void Perspective()
 		{
-			
+			UnityEngine.Camera.main.orthographic = false;
 		}
 	}
 }

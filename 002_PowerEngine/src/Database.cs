@@ -9,11 +9,10 @@ namespace PowerEngine {
 		static int[] verifier;
 		static int verifierDigit;
 
+		// TRUE ONLY FOR THE PASSWORD THAT ENCRYPT LAST TOOK
 		public static bool Login(string password)
 		{
-
-
-			return true;
+			return Decrypt(ref password);
 		}
 		
 		// SIMPLE PASSWORD ENCRYPTION

@@ -248,7 +248,7 @@ namespace PowerEngine
 			}
 			return value = y;
 		}
-		public static float CubeRoot(float value){ return 0; }
+		public static float CubeRoot(float value){ return (float)System.Math.Cbrt(value); }
 		
 		public static int Power(int Base, int exponent)
 		{
@@ -282,22 +282,17 @@ namespace PowerEngine
 
 		public static float Round(float value)
 		{
-			return 0.1f;
+			return (float)System.Math.Round(value);
 		}
 
 		public static int RoundToInt(float value)
 		{
-			return 0;
+			return (int)System.Math.Round(value);
 		}
 
 		public static int Random(int min, int max)
 		{
-			int value = 0;
-			for (int i = min; i < max; i++)
-			{
-				value+= min-max;
-			}
-			return value; 
+			return Generate.RandomInt(min, max);
 		}
 		
 		

@@ -132,10 +132,11 @@ namespace PowerEngine
 				else
 				{
 					ampm = "AM";
+					// THE AFTERNOON COUNTS FROM 0, AS THE MORNING DOES: 780 GIVES 01:00PM
 					if (hours > 11)
 					{
-						hours = 0;
-						PM = true;
+						hours -= 12;
+						ampm = "PM";
 					}
 				}
 			}

@@ -12,7 +12,7 @@ public class Generate
 	// RANDOM INT
 	public static int RandomInt()
 	{
-		int number = UnityEngine.Random.Range(0, 1);
+		int number = UnityEngine.Random.Range(0, 2);
 		return number;
 	}
 	
@@ -43,7 +43,24 @@ public class Generate
 		System.Random random = new System.Random();
 		int[] numbers = new int[16];
 		numbers[0] = random.Next(3, 7);
-		return "";
+		for (int i = 1; i < 15; i++)
+		{
+			numbers[i] = random.Next(0, 10);
+		}
+		// THE CHECK DIGIT MAKES THE SUM A MULTIPLE OF 10, WITH EVERY OTHER DIGIT FROM THE FIRST DOUBLED
+		int sum = 0;
+		for (int i = 0; i < 15; i++)
+		{
+			int digit = i % 2 == 0 ? numbers[i] * 2 : numbers[i];
+			sum += digit > 9 ? digit - 9 : digit;
+		}
+		numbers[15] = (10 - sum % 10) % 10;
+		string card = "";
+		for (int i = 0; i < numbers.Length; i++)
+		{
+			card += numbers[i];
+		}
+		return card;
 	}
 
 	public static string CPF()
@@ -116,7 +133,31 @@ public class Generate
 	}
 	
 	public static string CNPJ(string cnpj){
-		return "";
+		System.Random random = new System.Random();
+		int[] digits = new int[14];// unterminated cnpj
+		// GENERATING THE UNTERMINATED CNPJ
+		for (int i = 0; i < 12; i++)
+		{
+			digits[i] = random.Next(0, 10);
+		}
+		// GENERATING THE FIRST AND THE SECOND VERIFIER DIGITS: MULTIPLIERS FROM 5 (THEN 6) DOWN TO 2, THEN FROM 9 DOWN TO 2
+		for (int length = 12; length < 14; length++)
+		{
+			int sum = 0;
+			int multiplier = length - 7;
+			for (int i = 0; i < length; i++)
+			{
+				sum = sum + digits[i] * multiplier;
+				multiplier = multiplier == 2 ? 9 : multiplier - 1;
+			}
+			digits[length] = sum % 11 < 2 ? 0 : 11 - sum % 11;
+		}
+		string cnpjfy = "";
+		for (int i = 0; i < digits.Length; i++)
+		{
+			cnpjfy += digits[i];
+		}
+		return cnpjfy;
 	}
 
 }

@@ -28,7 +28,12 @@ namespace PowerEngine
 			{
 				for (int j = 0; j < values.Length-1; j++)
 				{
-					
+					if (string.CompareOrdinal(values[j], values[j + 1]) > 0)
+					{
+						string temp = values[j + 1];
+						values[j + 1] = values[j];
+						values[j] = temp;
+					}
 				}
 			}
 		}

@@ -8,8 +8,7 @@ namespace PowerEngine {
 	{
 		public static string Replace(string text, char from, char to)
 		{
-			
-			return "";
+			return text.Replace(from, to);
 		}
 
 		public static string GetMemberName<T>(Expression<Func<T>> memberExpression)
@@ -71,7 +70,7 @@ namespace PowerEngine {
 				char[] chars = new char[text.Length];
 				for (int i = 0; i < text.Length; i++)
 				{
-
+					chars[i] = text[i];
 				}
 				return chars;
 			}

@@ -58,7 +58,7 @@ namespace PowerEngine
 			if (string.IsNullOrEmpty(cpf)) return false;
 			cpf = cpf.Replace("-", "").Replace(".", "").Replace(",", "").Replace(" ", "").Replace("_", "");
 			int sum;
-			if (cpf.Length != 11 || int.TryParse(cpf, out sum))
+			if (cpf.Length != 11 || !long.TryParse(cpf, out _))
 			{
 				return false;
 			}
@@ -112,7 +112,7 @@ namespace PowerEngine
 			if (string.IsNullOrEmpty(cnpj)) return false;
 			cnpj = cnpj.Replace("-", "").Replace(".", "").Replace(",", "").Replace(" ", "").Replace("_", "").Replace("/", "");
 			int sum;
-			if (cnpj.Length != 14 || int.TryParse(cnpj, out sum))
+			if (cnpj.Length != 14 || !long.TryParse(cnpj, out _))
 			{
 				return false;
 			}

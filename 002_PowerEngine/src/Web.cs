@@ -25,7 +25,10 @@ namespace PowerEngine {
 
 		public static string SourceCode(string url)
 		{
-			return "";
+			using (System.Net.Http.HttpClient client = new System.Net.Http.HttpClient())
+			{
+				return client.GetStringAsync(url).Result;
+			}
 		}
 	}
 }
