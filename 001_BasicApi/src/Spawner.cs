@@ -37,13 +37,13 @@ public class Spawner : MonoBehaviour {
 		float y = Random.Range(((Screen.height / -2) + size), ((Screen.height / 2) - size));
 
 		// A point that falls in the pause corner or in the score corner is drawn again over a
-		// wider range, with a half-size margin.
-		if(x < pausePosition.x &&  y < pausePosition.y) {
+		// wider range, with a half-size margin, until it falls outside that corner.
+		while(x < pausePosition.x &&  y < pausePosition.y) {
 			x = Random.Range(((Screen.width / -2) + (size * 0.5f)), ((Screen.width / 2) - (size * 0.5f)));
 			y = Random.Range(((Screen.height / -2) + (size * 0.5f)), ((Screen.height / 2) - (size * 0.5f)));
 		}
 
-		if(x < scorePosition.x && y > scorePosition.y) {
+		while(x < scorePosition.x && y > scorePosition.y) {
 			x = Random.Range(((Screen.width / -2) + (size * 0.5f)), ((Screen.width / 2) - (size * 0.5f)));
 			y = Random.Range(((Screen.height / -2) + (size * 0.5f)), ((Screen.height / 2) - (size * 0.5f)));
 		}
