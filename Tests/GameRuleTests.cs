@@ -87,9 +87,7 @@ public class GameRuleTests
 	[Fact]
 	public void Leaderboard_AFailedSignInOrPostShowsItsOwnToastAndKeepsThePrompt()
 	{
-		GameScene scene = Scenes.ToPlay();
-		scene.Tap("Circle");
-		scene.WaitFor(() => PlayerController.gameOver);
+		GameScene scene = Scenes.ToGameOverWithScore();
 		scene.Run("wait 1.2");
 		PlayGamesPlatform.failing = true;
 		scene.Tap("Leaderboard_Yes");

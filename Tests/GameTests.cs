@@ -35,10 +35,8 @@ public class GameTests
 	public void G1_ALaterLaunchLoadsWhatTheGameSaved()
 	{
 		string prefs = Scenes.PrefsFile();
-		GameScene scene = Scenes.ToPlay(prefs);
-		scene.Tap("Circle");
+		GameScene scene = Scenes.ToGameOverWithScore(prefs);
 		int score = PlayerController.score;
-		scene.WaitFor(() => PlayerController.gameOver);
 		float timePlayed = Statistics.timePlayed;
 		PowerEngine.PlayerPreferences.SetBool("Sound", false);
 
@@ -197,10 +195,8 @@ public class GameTests
 	[Fact]
 	public void G8_LeaderboardYesSignsInPostsTheScoreAndToasts()
 	{
-		GameScene scene = Scenes.ToPlay();
-		scene.Tap("Circle");
+		GameScene scene = Scenes.ToGameOverWithScore();
 		int score = PlayerController.score;
-		scene.WaitFor(() => PlayerController.gameOver);
 		scene.Run("wait 1.2");
 		Assert.Equal(0, scene.player.leaderboard.transform.position.y);
 		Assert.Equal(new[] { "Leaderboard_BG", "Leaderboard_Yes", "Leaderboard_No" }, scene.Tappable().Keys);

@@ -44,6 +44,15 @@ static class Scenes
 		return scene;
 	}
 
+	// One circle tapped, then left alone until the game is over.
+	public static GameScene ToGameOverWithScore(string prefs = null)
+	{
+		GameScene scene = ToPlay(prefs);
+		scene.Tap("Circle");
+		scene.WaitFor(() => PlayerController.gameOver);
+		return scene;
+	}
+
 	// Taps an object at its screen centre; it must be one that a tap can hit now.
 	public static void Tap(this GameScene scene, string name)
 	{
