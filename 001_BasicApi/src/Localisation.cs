@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The languages the game can be shown in. Settings keeps the chosen one.
 /// </summary>

@@ -4,7 +4,7 @@ using System;
 
 public static class AdMob
 {
-	public enum AdSize { Banner, SmartBanner }
+	public enum AdSize { SmartBanner }
 
 	public static event Action ReceivedAd;
 	public static event Action<string> FailedToReceiveAd;

@@ -116,7 +116,8 @@ namespace UnityEngine
 	{
 		internal static System.Random generator = new System.Random(0);
 		public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
+		// Both ends included, as in Unity.
+		public static float Range(float min, float max) { return min + (max - min) * generator.Next(0, 16777217) / 16777216f; }
 	}
 
 	public static class Mathf
