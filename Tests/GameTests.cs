@@ -325,5 +325,14 @@ public class GameTests
 		Assert.Equal(new Vector3(120, 0, 50), scene.background.transform.position);
 		Camera2D.staticOrigin = Camera2D.Origin.TopLeft;
 		Assert.Equal(new Vector3(960, -540, -100), Camera2D.GetCameraPosition());
+		Camera2D.shake = true;
+		scene.Run("wait 0.6");
+		Assert.Equal(new Vector3(960, -540, -100), scene.camera.transform.position);
+
+		// Anchored left and top (the defaults) under that camera: the screen's top-left corner.
+		GameObject anchored = new GameObject("Anchored");
+		anchored.AddComponent<Renderer>().material = new Material { mainTexture = new Texture2D(2048, 1024) };
+		anchored.AddComponent<DrawBackground>();
+		Assert.Equal(new Vector3(1080, -540, 0), anchored.transform.position);
 	}
 }

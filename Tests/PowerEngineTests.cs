@@ -33,6 +33,11 @@ public class PowerEngineTests
 		Time.timeScale = 0;
 		Host.Frame(0.25f);
 		Assert.Equal(0.25f, PowerEngine.GameTime.DeltaTime());
+		Time.timeScale = 1;
+		Host.Frame(0.25f);
+		Assert.False(PowerEngine.GameTime.WaitForSeconds(0.4f));
+		Host.Frame(0.25f);
+		Assert.True(PowerEngine.GameTime.WaitForSeconds(0.4f));
 		Assert.Equal("1:02:05", PowerEngine.GameTime.SecondsToTime(3725));
 		Assert.Equal("02:15", PowerEngine.GameTime.MinutesToClock(135));
 		Assert.Equal("01:00PM", PowerEngine.GameTime.MinutesTo12HourClock(780));
@@ -81,6 +86,9 @@ public class PowerEngineTests
 		string upper = "abc";
 		Assert.True(Database.Password(ref upper));
 		Assert.Equal("ABC", upper);
+		string mixed = "aB1c";
+		Assert.True(Database.Password(ref mixed));
+		Assert.Equal("AB1C", mixed);
 	}
 
 	[Fact]
@@ -103,6 +111,11 @@ public class PowerEngineTests
 	{
 		Assert.Equal(4, PowerEngine.Math.SquareRoot(16), 3);
 		Assert.Equal(3, 9.SquareRoot(), 3);
+		Assert.Equal(1.41421f, 2.SquareRoot(), 4);
+		Assert.Equal(0.5f, 0.25f.SquareRoot(), 5);
+		Assert.Equal(0.5f, PowerEngine.Math.SquareRoot(0.25f), 5);
+		Assert.Equal(0, PowerEngine.Math.SquareRoot(0));
+		Assert.True(float.IsNaN(PowerEngine.Math.SquareRoot(-4)));
 		Assert.Equal(3, PowerEngine.Math.CubeRoot(27), 5);
 		Assert.Equal(-2, PowerEngine.Math.CubeRoot(-8), 5);
 		Assert.Equal(1024, PowerEngine.Math.Power(2, 10));
@@ -157,6 +170,8 @@ public class PowerEngineTests
 		PowerEngine.Camera.Orthographic();
 		Assert.Equal(540, camera.orthographicSize);
 		Screen.orientation = ScreenOrientation.Portrait;
+		Screen.width = 1080;
+		Screen.height = 1920;
 		PowerEngine.Camera.Orthographic();
 		Assert.Equal(960, camera.orthographicSize);
 		camera.orthographic = true;
@@ -165,6 +180,11 @@ public class PowerEngineTests
 
 		camera.transform.position = new Vector3(4, 5, 6);
 		camera.transform.localScale = new Vector3(2, 2, 2);
+		GameObject child = new GameObject("Child");
+		child.transform.parent = camera.transform;
+		child.transform.localPosition = new Vector3(1, 2, 3);
+		child.transform.ResetTransformation();
+		Assert.Equal(new Vector3(4, 5, 6), child.transform.position);
 		camera.transform.ResetTransformation();
 		Assert.Equal(Vector3.zero, camera.transform.position);
 		Assert.Equal(new Vector3(1, 1, 1), camera.transform.localScale);
@@ -206,6 +226,7 @@ public class PowerEngineTests
 		Assert.False(Validate.CNPJ(null));
 		Assert.False(Validate.CreditCard(""));
 		Assert.False(Validate.CreditCard("7111111111111114"));
+		Assert.False(Validate.CreditCard("4E11111111111111"));
 		Assert.False(Validate.CPF("5299822472"));
 	}
 

@@ -83,7 +83,8 @@ public class Camera2D : MonoBehaviour {
 			Camera.main.transform.position = new Vector3(0, Screen.height/2, staticDepth);
 			break;
 		}
-		return Camera.main.transform.position;
+		// Awake took the position from before the move; the shake returns the camera here.
+		return cameraPosition = Camera.main.transform.position;
 	}
 
     // Update

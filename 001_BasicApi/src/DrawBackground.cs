@@ -62,14 +62,14 @@ public class DrawBackground : MonoBehaviour {
 		}
 		switch(vertical){
 		case VerticalAnchor.Top:
-			// Vertical positions are measured from world 0, not from the camera.
-			verticalPos = Screen.height/2 - height/2;
+			// Vertical positions are offset from the camera y, as the horizontal ones from its x.
+			verticalPos = cameraPosition.y + Screen.height/2 - height/2;
 			break;
         case VerticalAnchor.Bottom:
-			verticalPos = Screen.height/-2 + height/2;
+			verticalPos = cameraPosition.y + Screen.height/-2 + height/2;
 			break;
 		case VerticalAnchor.Center:
-            verticalPos = 0;
+            verticalPos = cameraPosition.y;
 			break;
 		default:
             Debug.Log("ERROR: The selected anchor for " + gameObject.name + " is not a vertical anchor.");

@@ -606,7 +606,7 @@ public class PlayerController : MonoBehaviour
 
 					// While held, particles follow the pointer wherever the ray hits anything, not
 					// only buttons.
-					if(Input.GetMouseButton(0) || (Input.touchCount >= 1 && Input.GetTouch(0).phase == TouchPhase.Ended))
+					if(Input.GetMouseButton(0) || (Input.touchCount >= 1 && Input.GetTouch(0).phase != TouchPhase.Ended))
 					{
 						if(Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition),out Camera2D.hit))
 						{

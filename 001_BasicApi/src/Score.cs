@@ -101,6 +101,13 @@ public class Score : MonoBehaviour {
 					if(reset) {
 						if(alpha > 0.0f) {
 							alpha -= GameTime.deltaTime;
+							color = new Color(1, 1, 1, alpha);
+
+							// Only the current score fades: the best board may not have been shown
+							// this round.
+							for(int i = 0; i < digits.Length; i++) {
+								go_Digits[i].renderer.material.color = color;
+							}
 						}
 						else {
 							Reset();

@@ -11,7 +11,7 @@ namespace PowerEngine {
 				UnityEngine.Camera.main.orthographicSize = Screen.height/2;
 				break;
 			case ScreenOrientation.Portrait:
-				UnityEngine.Camera.main.orthographicSize = Screen.width/2;
+				UnityEngine.Camera.main.orthographicSize = Screen.height/2;
 				break;
 			case ScreenOrientation.PortraitUpsideDown:
 				break;

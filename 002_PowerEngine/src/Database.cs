@@ -169,10 +169,10 @@ namespace PowerEngine {
 			{            
 				if((cryptPassword1[i] >= 'A' && cryptPassword1[i] <= 'Z') || (cryptPassword1[i] >= 'a' && cryptPassword1[i] <= 'z'))
 				{
-					cryptPassword1[i] -= (char)32;
+					if (cryptPassword1[i] >= 'a') cryptPassword1[i] -= (char)32;
 					cryptPassword2[i] = cryptPassword1[i];
 				}
-				else break;
+				else cryptPassword2[i] = cryptPassword1[i];
 			}
 			password = new string(cryptPassword2);
 			return true;

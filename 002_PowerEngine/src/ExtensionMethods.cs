@@ -7,7 +7,7 @@ namespace PowerEngine
 
 		public static void ResetTransformation(this Transform transform)
 		{
-			transform.position = Vector3.zero;
+			transform.localPosition = Vector3.zero;
 			transform.localRotation = Quaternion.identity;
 			transform.localScale = new Vector3(1, 1, 1);
 		}
@@ -120,7 +120,9 @@ namespace PowerEngine
 		{
 			float x = value;
 			float y = 1;
-			for (int i = 0; i < value; i++)
+			if (value <= 0) return value < 0 ? float.NaN : 0;
+			// NEWTON'S STEPS FROM 1 REACH THE ROOT OF ANY POSITIVE FLOAT WELL WITHIN 100
+			for (int i = 0; i < 100; i++)
 			{
 				y = 0.5f * (y + x / y);
 			}
@@ -133,7 +135,8 @@ namespace PowerEngine
 			float x = value;
 			float y = 1;
 			
-			for (int i = 0; i < value; i++)
+			if (value <= 0) return value < 0 ? float.NaN : 0;
+			for (int i = 0; i < 100; i++)
 			{
 				y = 0.5f * (y + x / y);
 			}
@@ -242,7 +245,8 @@ namespace PowerEngine
 		{
 			float x = value;
 			float y = 1;
-			for (int i = 0; i < value; i++)
+			if (value <= 0) return value < 0 ? float.NaN : 0;
+			for (int i = 0; i < 100; i++)
 			{
 				y = 0.5f * (y + x / y);
 			}

@@ -20,14 +20,16 @@ namespace PowerEngine
 				return deltaTime;
 			}
 
-			//WAITS n SECONDS
-			public static void WaitForSeconds(float seconds)
+			//WAITS n SECONDS: CALLED EACH FRAME, TRUE ON THE FRAME THEY HAVE PASSED
+			public static bool WaitForSeconds(float seconds)
 			{
 				waitForSeconds += Time.deltaTime;
 				if (waitForSeconds > seconds)
 				{
 					waitForSeconds = 0;
+					return true;
 				}
+				return false;
 			}
 		#endregion
 
@@ -76,7 +78,7 @@ namespace PowerEngine
 					seconds %= 60;
 					if (minutes > 23)
 					{
-						minutes = 0;
+						minutes %= 24;
 					}
 				}
 			}
@@ -98,7 +100,7 @@ namespace PowerEngine
 				hours = (minutesToClock / 60);
 				if (hours > 23)
 				{
-					hours = 0;
+					hours %= 24;
 				}
 			}
 			else
@@ -157,7 +159,7 @@ namespace PowerEngine
 			int seconds = (((milliseconds % (1000 * 3600) % (1000 * 60))) / 1000);
 			if (hours > 0)
 			{
-				hours1 = hours + ":";
+				hours1 = hours + (minutes < 10 ? ":0" : ":");
 			}
 			if (seconds < 10)
 			{

@@ -10,8 +10,8 @@ namespace PowerEngine
 			{
 				if (string.IsNullOrEmpty(creditcardNumber)) return false;
 				creditcardNumber = creditcardNumber.Replace("-", "").Replace(".", "").Replace(",", "").Replace(" ", "").Replace("_", "").Replace("/", "");			
-				int s, n;
-				if (creditcardNumber.Length != 16 || int.TryParse(creditcardNumber, out n))
+				int s;
+				if (creditcardNumber.Length != 16 || !long.TryParse(creditcardNumber, out _))
 				{
 					return false;
 				}
