@@ -4,11 +4,11 @@ using GooglePlayGames;
 using UnityEngine;
 using Xunit;
 
-// One test a job (G1 to G13 of DESIGN.md), through the scene as the example builds it.
+// One test a job, through the scene as the example builds it.
 public class GameTests
 {
 	[Fact]
-	public void G1_SplashShowsItsScreensInTurnAndEndsByItsOwnFade_FirstLaunchStoresSoundAndVolume()
+	public void SplashShowsItsScreensInTurnAndEndsByItsOwnFade_FirstLaunchStoresSoundAndVolume()
 	{
 		GameScene scene = Scenes.Launch();
 		scene.Run("wait 1");
@@ -32,7 +32,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G1_ALaterLaunchLoadsWhatTheGameSaved()
+	public void ALaterLaunchLoadsWhatTheGameSaved()
 	{
 		string prefs = Scenes.PrefsFile();
 		GameScene scene = Scenes.ToGameOverWithScore(prefs);
@@ -54,7 +54,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G2_PlayStartsARound_OptionsOpensAndBackReturns()
+	public void PlayStartsARound_OptionsOpensAndBackReturns()
 	{
 		GameScene scene = Scenes.ToMenu();
 		scene.Tap("Btn_Options");
@@ -70,7 +70,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G3_ScoreAndLivesFadeIn_Countdown321Go_ThenPlay()
+	public void ScoreAndLivesFadeIn_Countdown321Go_ThenPlay()
 	{
 		GameScene scene = Scenes.ToMenu();
 		scene.Tap("Btn_Play");
@@ -98,7 +98,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G4_TappingScoresRespawnsAndRaisesDifficulty_RunningOutCostsALifeShakesAndExplodes()
+	public void TappingScoresRespawnsAndRaisesDifficulty_RunningOutCostsALifeShakesAndExplodes()
 	{
 		GameScene scene = Scenes.ToPlay();
 		Vector3 before = scene.circle.transform.position;
@@ -120,7 +120,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G5_ScoreBoardsDrawDigitCellsWithLeadingBlanks_FadingInAndOut()
+	public void ScoreBoardsDrawDigitCellsWithLeadingBlanks_FadingInAndOut()
 	{
 		GameScene scene = Scenes.ToPlay();
 		Assert.Equal("0", GameScene.Board(scene.score.go_Digits));
@@ -143,7 +143,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G6_LifeMarkersFollowTheLivesLeft()
+	public void LifeMarkersFollowTheLivesLeft()
 	{
 		GameScene scene = Scenes.ToPlay();
 		Assert.Equal(new[] { "Life", "Life", "Life" }, scene.player.lifeX.Select(Scenes.Texture));
@@ -156,7 +156,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G7_GameOverSavesStatisticsAndReportsAchievements_RetryAndExit()
+	public void GameOverSavesStatisticsAndReportsAchievements_RetryAndExit()
 	{
 		GameScene scene = Scenes.ToPlay();
 		PlayGamesPlatform.Instance.localUser.Authenticate(signedIn => { });
@@ -193,7 +193,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G8_LeaderboardYesSignsInPostsTheScoreAndToasts()
+	public void LeaderboardYesSignsInPostsTheScoreAndToasts()
 	{
 		GameScene scene = Scenes.ToGameOverWithScore();
 		int score = PlayerController.score;
@@ -212,7 +212,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G9_PauseStopsTimeShowsMaskBannerAndMenu_ResumeGoesOn_ExitReturnsToTheMenu()
+	public void PauseStopsTimeShowsMaskBannerAndMenu_ResumeGoesOn_ExitReturnsToTheMenu()
 	{
 		GameScene scene = Scenes.ToPlay();
 		scene.Run("wait 1.1");
@@ -242,7 +242,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G10_ArrowsStepTheVolume_ToggleMutesAndRestores_ButtonsSitAboveTheBanner()
+	public void ArrowsStepTheVolume_ToggleMutesAndRestores_ButtonsSitAboveTheBanner()
 	{
 		GameScene scene = Scenes.ToMenu();
 		scene.Tap("Btn_Options");
@@ -272,7 +272,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G11_BannerAfterTheSplash_HiddenInPlay_ShownInPauseAndAtGameOver_NoneWhenRemoved()
+	public void BannerAfterTheSplash_HiddenInPlay_ShownInPauseAndAtGameOver_NoneWhenRemoved()
 	{
 		string prefs = Scenes.PrefsFile();
 		GameScene scene = Scenes.Launch(prefs);
@@ -299,7 +299,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G12_ToastFadesInStaysFourSecondsAndFadesOut()
+	public void ToastFadesInStaysFourSecondsAndFadesOut()
 	{
 		GameScene scene = Scenes.ToMenu();
 		scene.Run("key A");
@@ -314,7 +314,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G13_CameraIsOrthographicOneUnitAPixelPlacedByItsOrigin_BackgroundSizedAndAnchored()
+	public void CameraIsOrthographicOneUnitAPixelPlacedByItsOrigin_BackgroundSizedAndAnchored()
 	{
 		GameScene scene = Scenes.Launch();
 		UnityEngine.Camera camera = scene.camera.GetComponent<UnityEngine.Camera>();

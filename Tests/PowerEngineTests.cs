@@ -7,11 +7,11 @@ using PowerEngine;
 using UnityEngine;
 using Xunit;
 
-// One test a job (P1 to P11 of DESIGN.md) through the library's own calls, then the rules they rest on.
+// One test a job through the library's own calls, then the rules they rest on.
 public class PowerEngineTests
 {
 	[Fact]
-	public void P1_PlayerPreferencesSaveAndReadBackBoolsVectorsAndQuaternions()
+	public void PlayerPreferencesSaveAndReadBackBoolsVectorsAndQuaternions()
 	{
 		Host.Reset(1920, 1080, ScreenOrientation.LandscapeLeft, null);
 		Assert.True(PlayerPreferences.GetBool("Missing", true));
@@ -26,7 +26,7 @@ public class PowerEngineTests
 	}
 
 	[Fact]
-	public void P2_GameTimeGivesRealDeltaTimeAndWritesTimesAndClocks()
+	public void GameTimeGivesRealDeltaTimeAndWritesTimesAndClocks()
 	{
 		Host.Reset(1920, 1080, ScreenOrientation.LandscapeLeft, null);
 		PowerEngine.GameTime.DeltaTime();
@@ -45,7 +45,7 @@ public class PowerEngineTests
 	}
 
 	[Fact]
-	public void P3_ValidateAcceptsCpfCnpjAndCardNumbers()
+	public void ValidateAcceptsCpfCnpjAndCardNumbers()
 	{
 		Assert.True(Validate.CPF("52998224725"));
 		Assert.True(Validate.CPF("01234567890"));
@@ -55,7 +55,7 @@ public class PowerEngineTests
 	}
 
 	[Fact]
-	public void P4_GenerateGivesRandomIntsAndBoolsAndNumbersThatValidateAccepts()
+	public void GenerateGivesRandomIntsAndBoolsAndNumbersThatValidateAccepts()
 	{
 		Host.Reset(1920, 1080, ScreenOrientation.LandscapeLeft, null);
 		int[] ints = Enumerable.Range(0, 200).Select(i => Generate.RandomInt()).Distinct().OrderBy(i => i).ToArray();
@@ -73,7 +73,7 @@ public class PowerEngineTests
 	}
 
 	[Fact]
-	public void P5_LoginPassesOnlyThePasswordThatEncryptTook()
+	public void LoginPassesOnlyThePasswordThatEncryptTook()
 	{
 		string password = "Secret7";
 		Database.Encrypt(ref password);
@@ -92,7 +92,7 @@ public class PowerEngineTests
 	}
 
 	[Fact]
-	public void P6_TextConvertsCaseReplacesSplitsAndNames()
+	public void TextConvertsCaseReplacesSplitsAndNames()
 	{
 		Assert.Equal("hello, world", Text.Convert.UpperToLowerCase("Hello, World"));
 		Assert.Equal("HELLO, WORLD", Text.Convert.LowerToUpperCase("Hello, World"));
@@ -107,7 +107,7 @@ public class PowerEngineTests
 	}
 
 	[Fact]
-	public void P7_MathRootsPowersSumsRoundingLimitsDigitsAndRandom()
+	public void MathRootsPowersSumsRoundingLimitsDigitsAndRandom()
 	{
 		Assert.Equal(4, PowerEngine.Math.SquareRoot(16), 3);
 		Assert.Equal(3, 9.SquareRoot(), 3);
@@ -134,7 +134,7 @@ public class PowerEngineTests
 	}
 
 	[Fact]
-	public void P8_ArraysSortRemoveAndCheckBooleans()
+	public void ArraysSortRemoveAndCheckBooleans()
 	{
 		int[] numbers = { 5, -1, 3, 3, 0 };
 		Sort.BubbleSort(numbers);
@@ -156,14 +156,14 @@ public class PowerEngineTests
 	}
 
 	[Fact]
-	public void P9_EngineNamesItsVersionAndSeesAnUpdate()
+	public void EngineNamesItsVersionAndSeesAnUpdate()
 	{
 		Assert.Equal("PowerEngine 0.1", Engine.GetVersion());
 		Assert.True(Engine.CheckUpdate());
 	}
 
 	[Fact]
-	public void P10_CameraBecomesOrthographicOrPerspective_TransformResets()
+	public void CameraBecomesOrthographicOrPerspective_TransformResets()
 	{
 		Host.Reset(1920, 1080, ScreenOrientation.LandscapeLeft, null);
 		UnityEngine.Camera camera = new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<UnityEngine.Camera>();
