@@ -162,19 +162,19 @@ namespace PowerEngine {
 		{
 			if (string.IsNullOrEmpty(password)) return false;
 
-			char[] cryptPassword1 = password.ToCharArray();
-			char[] cryptPassword2 = new char[password.Length];
+			char[] passwordCharacters = password.ToCharArray();
+			char[] newPasswordCharacters = new char[password.Length];
 
 			for (int i = 0; i < password.Length; i++)
 			{            
-				if((cryptPassword1[i] >= 'A' && cryptPassword1[i] <= 'Z') || (cryptPassword1[i] >= 'a' && cryptPassword1[i] <= 'z'))
+				if((passwordCharacters[i] >= 'A' && passwordCharacters[i] <= 'Z') || (passwordCharacters[i] >= 'a' && passwordCharacters[i] <= 'z'))
 				{
-					if (cryptPassword1[i] >= 'a') cryptPassword1[i] -= (char)32;
-					cryptPassword2[i] = cryptPassword1[i];
+					if (passwordCharacters[i] >= 'a') passwordCharacters[i] -= (char)32;
+					newPasswordCharacters[i] = passwordCharacters[i];
 				}
-				else cryptPassword2[i] = cryptPassword1[i];
+				else newPasswordCharacters[i] = passwordCharacters[i];
 			}
-			password = new string(cryptPassword2);
+			password = new string(newPasswordCharacters);
 			return true;
 		}
 		

@@ -478,14 +478,14 @@ namespace PowerEngine
 		public static void RemoveArrayItem<T>(ref T[] inArray, int inIndex)
 		{
 			T[] newArray = new T[inArray.Length-1];
-			int removeIndex = 0;
 			int newIndex = 0;
-			while (removeIndex < newArray.Length)
+			int oldIndex = 0;
+			while (newIndex < newArray.Length)
 			{
-				if (removeIndex == inIndex) newIndex++;              
-				newArray[removeIndex] = inArray[newIndex];
-				removeIndex++;
+				if (newIndex == inIndex) oldIndex++;              
+				newArray[newIndex] = inArray[oldIndex];
 				newIndex++;
+				oldIndex++;
 			}
 			inArray = newArray;
 		}

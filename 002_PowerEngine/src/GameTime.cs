@@ -67,18 +67,18 @@ namespace PowerEngine
 		// CONVERTS SECONDS TO HH:MM
 		public static string SecondsToClock(int secondsToClock)
 		{
-			int seconds = 0;
 			int minutes = 0;
+			int hours = 0;
 			if (secondsToClock > 59)
 			{
-				seconds = secondsToClock / 60;
-				if (seconds > 59)
+				minutes = secondsToClock / 60;
+				if (minutes > 59)
 				{
-					minutes = (seconds / 60); 
-					seconds %= 60;
-					if (minutes > 23)
+					hours = (minutes / 60); 
+					minutes %= 60;
+					if (hours > 23)
 					{
-						minutes %= 24;
+						hours %= 24;
 					}
 				}
 			}
@@ -86,7 +86,7 @@ namespace PowerEngine
 			{
 				
 			}
-			return string.Format("{0:00}:{1:00}", minutes, seconds);
+			return string.Format("{0:00}:{1:00}", hours, minutes);
 		}
 		
 		// CONVERTS MINUTES TO HH:MM
@@ -152,25 +152,25 @@ namespace PowerEngine
 		// CONVERTS MILLISECONDS TO HH:MM And SS
 		public static string MilliSecondsToTime(int milliseconds)
 		{
-			string hours1 = "";
-			string seconds1 = "";
+			string hoursPrefix = "";
+			string paddedSeconds = "";
 			int hours = (milliseconds / (1000 * 3600));
 			int minutes = ((milliseconds % (1000 * 3600)) / (1000 * 60));
 			int seconds = (((milliseconds % (1000 * 3600) % (1000 * 60))) / 1000);
 			if (hours > 0)
 			{
-				hours1 = hours + (minutes < 10 ? ":0" : ":");
+				hoursPrefix = hours + (minutes < 10 ? ":0" : ":");
 			}
 			if (seconds < 10)
 			{
-				seconds1 = "0" + seconds;
+				paddedSeconds = "0" + seconds;
 			}
 			else
 			{
-				seconds1 = "" + seconds;
+				paddedSeconds = "" + seconds;
 			}
 			
-			return hours1 + minutes + ":" + seconds1;
+			return hoursPrefix + minutes + ":" + paddedSeconds;
 		}
 
 		#endregion

@@ -99,8 +99,8 @@ namespace PowerEngine
 			{
 				cpfCharArray[10] = (char)('0' + (11 - sum % 11));
 			}
-			string function = new string(cpfCharArray);
-			if (cpf == function)
+			string expected = new string(cpfCharArray);
+			if (cpf == expected)
 			{
 				return true;
 			}
@@ -157,8 +157,8 @@ namespace PowerEngine
 				cnpjCharArray[13] = (char)('0' + (11 - sum % 11));
 			}
 			
-			string function = new string(cnpjCharArray);
-			if (cnpj == function)
+			string expected = new string(cnpjCharArray);
+			if (cnpj == expected)
 			{
 				return true;
 			}
