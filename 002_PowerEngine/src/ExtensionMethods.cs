@@ -54,7 +54,7 @@ namespace PowerEngine
 					newTextCharacters[i] = textCharacters[i];
 				}
 			}
-			return text = new string(newTextCharacters);
+			return new string(newTextCharacters);
 		}
 
 
@@ -76,7 +76,7 @@ namespace PowerEngine
 					newTextCharacters[i] = textCharacters[i];
 				}
 			}
-			return text = new string(newTextCharacters);
+			return new string(newTextCharacters);
 		}
 
 		#endregion
@@ -102,7 +102,7 @@ namespace PowerEngine
 			int n = 0;
 			if (digits.Length <= 1)
 			{
-				return n= digits[0];
+				return digits[0];
 			}
 			for (int i = 0; i < digits.Length; i++)
 			{
@@ -175,12 +175,12 @@ namespace PowerEngine
 
 		public static int Random(this int number, int min, int max)
 		{
-			return number = UnityEngine.Random.Range(min, max+1);
+			return UnityEngine.Random.Range(min, max+1);
 		}
 
 		public static float Random(this float number, float min, float max)
 		{
-			return number = UnityEngine.Random.Range(min, max);
+			return UnityEngine.Random.Range(min, max);
 		}
 		
 		#endregion
@@ -250,7 +250,7 @@ namespace PowerEngine
 			{
 				y = 0.5f * (y + x / y);
 			}
-			return value = y;
+			return y;
 		}
 		public static float CubeRoot(float value){ return (float)System.Math.Cbrt(value); }
 		
@@ -423,7 +423,7 @@ namespace PowerEngine
 			int n = 0;
 			if (digits.Length <= 1)
 			{
-				return n= digits[0];
+				return digits[0];
 			}
 			for (int i = 0; i < digits.Length; i++)
 			{

@@ -12,15 +12,13 @@ public class Generate
 	// RANDOM INT
 	public static int RandomInt()
 	{
-		int number = UnityEngine.Random.Range(0, 2);
-		return number;
+		return UnityEngine.Random.Range(0, 2);
 	}
 	
 	// RANDOM INT FROM MIN INT TO MAX INT
 	public static int RandomInt(int min, int max)
 	{
-		int number = UnityEngine.Random.Range(min, max+1);
-		return number;
+		return UnityEngine.Random.Range(min, max+1);
 	}
 
 	// RANDOM TRUE OR FALSE BOOLEAN

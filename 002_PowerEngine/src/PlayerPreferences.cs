@@ -14,7 +14,7 @@ namespace PowerEngine {
 			{
 				return value;
 			}
-			return PlayerPrefs.GetInt(name) == 1 ? true : false;
+			return PlayerPrefs.GetInt(name) == 1;
 		}
 
 		public static void SetVector3(string name, Vector3 value)
@@ -44,7 +44,7 @@ namespace PowerEngine {
 			float x = PlayerPrefs.GetFloat("Vector2_" + name + "_X");
 			float y = PlayerPrefs.GetFloat("Vector2_" + name + "_Y");
 
-			return new Vector3(x, y);
+			return new Vector2(x, y);
 		}
 
 		public static void SetQuaternion(string name, Quaternion value)

@@ -40,7 +40,7 @@ namespace PowerEngine {
 						newTextCharacters[i] = textCharacters[i];
 					}
 				}
-				return text = new string(newTextCharacters);
+				return new string(newTextCharacters);
 			}
 
 			public static string LowerToUpperCase(string text)
@@ -61,7 +61,7 @@ namespace PowerEngine {
 						newTextCharacters[i] = textCharacters[i];
 					}
 				}
-				return text = new string(newTextCharacters);
+				return new string(newTextCharacters);
 			}
 
 

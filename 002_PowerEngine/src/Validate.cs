@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using PowerEngine;
-
 namespace PowerEngine
 {
 	public class Validate
