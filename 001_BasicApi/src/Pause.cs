@@ -179,13 +179,13 @@ public class Pause : MonoBehaviour {
 							if(Camera2D.hit.collider.gameObject.CompareTag("Button")) {
                                 switch (Camera2D.hit.collider.gameObject.name) {
                                     case "Btn_Pause":
-                                        button.renderer.material.color = new Color(1f, 0f, 0f);
+                                        button.renderer.material.color = Color.red;
                                         break;
                                     case "BtnPause_Resume":
-                                        btnResume.renderer.material.color = new Color(1f, 0f, 0f);
+                                        btnResume.renderer.material.color = Color.red;
                                         break;
                                     case "BtnPause_Exit":
-                                        btnExit.renderer.material.color = new Color(1f, 0f, 0f);
+                                        btnExit.renderer.material.color = Color.red;
                                         break;
                                     default:
                                         break;
@@ -226,9 +226,9 @@ public class Pause : MonoBehaviour {
                                 }
 							}
 						}
-						button.renderer.material.color = new Color(1, 1, 1);
-						btnResume.renderer.material.color = new Color(1, 1, 1);
-						btnExit.renderer.material.color = new Color(1, 1, 1);
+						button.renderer.material.color = Color.white;
+						btnResume.renderer.material.color = Color.white;
+						btnExit.renderer.material.color = Color.white;
 					}
 
 				}

@@ -486,16 +486,16 @@ public class PlayerController : MonoBehaviour
 								switch(Camera2D.hit.collider.gameObject.name)
 								{
 									case "Btn_Retry":
-										btnRetry.renderer.material.color = new Color(1.0f,0.0f,0.0f);
+										btnRetry.renderer.material.color = Color.red;
 										break;
 									case "Btn_Exit":
-										btnExit.renderer.material.color = new Color(1.0f,0.0f,0.0f);
+										btnExit.renderer.material.color = Color.red;
 										break;
 									case "Leaderboard_Yes":
-										leaderboardYes.renderer.material.color = new Color(1.0f,0.0f,0.0f);
+										leaderboardYes.renderer.material.color = Color.red;
 										break;
 									case "Leaderboard_No":
-										leaderboardNo.renderer.material.color = new Color(1.0f,0.0f,0.0f);
+										leaderboardNo.renderer.material.color = Color.red;
 										break;
 								}
 								particle.Stop();
@@ -597,10 +597,10 @@ public class PlayerController : MonoBehaviour
 							}
 							particle.Stop();
 							particle.startColor = color[Random.Range(0,color.Length)];
-							btnRetry.renderer.material.color = new Color(1.0f,1.0f,1.0f);
-							btnExit.renderer.material.color = new Color(1.0f,1.0f,1.0f);
-							leaderboardYes.renderer.material.color = new Color(1.0f,1.0f,1.0f);
-							leaderboardNo.renderer.material.color = new Color(1.0f,1.0f,1.0f);
+							btnRetry.renderer.material.color = Color.white;
+							btnExit.renderer.material.color = Color.white;
+							leaderboardYes.renderer.material.color = Color.white;
+							leaderboardNo.renderer.material.color = Color.white;
 						}
 					}
 

@@ -30,7 +30,7 @@ namespace PowerEngine
 			
 			if (level > maxLevel)
 			{
-				level = 99;
+				level = maxLevel;
 			}
 			if(experience > nextLevel)
 			{
