@@ -29,7 +29,7 @@ public class DrawBackground : MonoBehaviour {
 		case ImageDimension.Original: // Tamanho original
 			// Scales the texture so its height fills the screen and keeps its aspect; for example,
 			// 512x256 on a 1080-high screen gives 2160x1080.
-			remainderHeight = (float)Screen.height / (float)gameObject.renderer.material.mainTexture.height;
+			remainderHeight = (float)Screen.height / gameObject.renderer.material.mainTexture.height;
 			height = gameObject.renderer.material.mainTexture.height * remainderHeight;
 			width = gameObject.renderer.material.mainTexture.width * remainderHeight;
 			break;
@@ -40,7 +40,7 @@ public class DrawBackground : MonoBehaviour {
 		case ImageDimension.PixelPerfect: // Proporção 16:9 de acordo com a altura da tela
 			height = Screen.height;
 			// Width is height times 16/9; for example, 1080 gives 1920.
-			width = (int)height * (16.0f/9.0f);
+			width = height * (16.0f/9.0f);
 			break;
 		}
 		// Atribui a anchor de acordo com os parâmetros

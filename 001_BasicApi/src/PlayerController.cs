@@ -334,7 +334,7 @@ public class PlayerController : MonoBehaviour
 									audioSource.PlayOneShot(Assets.hit[Random.Range(0,Assets.hit.Length)]);
 									// The difficulty that remains grows with taps this round, e.g.
 									// 50 taps give 1 + 50/100 = 1.5.
-									Spawner.timeDifficulty = 1.0f+((float)circlesTapped/100.0f);
+									Spawner.timeDifficulty = 1.0f+(circlesTapped/100.0f);
 									Spawner.Respawn(Camera2D.hit.collider.gameObject);
 									PlayerPrefs.SetInt("CirclesTapped",Statistics.circlesTapped);
 									Achievements.Increment("ACHIEVEMENT_ID_INCREMENTAL_1",1);
@@ -538,7 +538,7 @@ public class PlayerController : MonoBehaviour
 											// showLeaderboard is cleared only on success, so the
 											// panel stays open after a failure and the player can
 											// try again.
-											GooglePlayGames.PlayGamesPlatform.Instance.ReportScore((long)score, "LEADERBOARD_ID_HIGHSCORE", 
+											GooglePlayGames.PlayGamesPlatform.Instance.ReportScore(score, "LEADERBOARD_ID_HIGHSCORE", 
 												(bool success) =>
 											   	{
 													if(success)
@@ -565,7 +565,7 @@ public class PlayerController : MonoBehaviour
 											{
 												if(success)
 												{
-													GooglePlayGames.PlayGamesPlatform.Instance.ReportScore((long)score, "LEADERBOARD_ID_HIGHSCORE",
+													GooglePlayGames.PlayGamesPlatform.Instance.ReportScore(score, "LEADERBOARD_ID_HIGHSCORE",
 													(bool posted) =>
 													{
 														if(posted)
