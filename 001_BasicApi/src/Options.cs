@@ -65,7 +65,6 @@ public class Options : MonoBehaviour {
 
 		// naudos valdikliai
 		float mid = Screen.height / 4;
-		standard = Screen.height / 10;
 
 		ui_Volume.transform.localPosition = new Vector3(x + ui_Volume.transform.localScale.x / 2, y - (mid * 1.2f), ui_Volume.transform.localPosition.z);
 

@@ -783,7 +783,6 @@ public class PlayerController : MonoBehaviour
 		lifeIndex = 1.0f;
 		alphaIndex = 0.0f;
 		cd_alpha = 1.0f;
-		float scaler = Screen.height/10;
 		alpha = new Color(1.0f,1.0f,1.0f,alphaIndex);
 
 		for(int i=0;i<lifeX.Length;i++)
@@ -806,7 +805,7 @@ public class PlayerController : MonoBehaviour
 		btnRetry.renderer.material.color = go_Alpha;
 		btnExit.renderer.material.color = go_Alpha;
 
-		scaler = Screen.height*0.9f;
+		float scaler = Screen.height*0.9f;
 		ui_Countdown.transform.localScale = new Vector3(scaler,scaler,1.0f);
 		ui_Countdown.renderer.material = numbers;
 		ui_Countdown.renderer.enabled = false;
@@ -839,7 +838,6 @@ public class PlayerController : MonoBehaviour
 		lifeIndex = 1.0f;
 		alphaIndex = 0.0f;
 		cd_alpha = 1.0f;
-		float scaler = Screen.height/10;
 		alpha = new Color(1.0f,1.0f,1.0f,alphaIndex);
 		ui_Score.renderer.material.color = alpha;
 		ui_Score.renderer.enabled = false;
@@ -866,7 +864,7 @@ public class PlayerController : MonoBehaviour
 		btnRetry.renderer.material.color = go_Alpha;
 		btnExit.renderer.material.color = go_Alpha;
 
-		scaler = Screen.height*0.9f;
+		float scaler = Screen.height*0.9f;
 		ui_Countdown.transform.localScale = new Vector3(scaler,scaler,1.0f);
 		ui_Countdown.renderer.material = numbers;
 		ui_Countdown.renderer.enabled = false;
