@@ -10,7 +10,7 @@ public class DrawBackground : MonoBehaviour {
 	// Dados cacheados
 	private float height;
 	private float width;
-	private float remainderHeight;
+	private float heightScale;
 	private float horizontalPos;
 	private float verticalPos;
 	private Vector3 cameraPosition;
@@ -29,9 +29,9 @@ public class DrawBackground : MonoBehaviour {
 		case ImageDimension.Original: // Tamanho original
 			// Scales the texture so its height fills the screen and keeps its aspect; for example,
 			// 512x256 on a 1080-high screen gives 2160x1080.
-			remainderHeight = (float)Screen.height / gameObject.renderer.material.mainTexture.height;
-			height = gameObject.renderer.material.mainTexture.height * remainderHeight;
-			width = gameObject.renderer.material.mainTexture.width * remainderHeight;
+			heightScale = (float)Screen.height / gameObject.renderer.material.mainTexture.height;
+			height = gameObject.renderer.material.mainTexture.height * heightScale;
+			width = gameObject.renderer.material.mainTexture.width * heightScale;
 			break;
 		case ImageDimension.FitToScreen: // Tamanho igual ao da tela
 			height = Screen.height;

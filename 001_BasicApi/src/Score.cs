@@ -165,7 +165,7 @@ public class Score : MonoBehaviour {
 
 	void UpdateScore(int value, GameObject[] board) {
 		int j = 1;
-		bool checkmark = false;
+		bool firstDigitShown = false;
 		float[] digitsX = new float[digits.Length];
 
 		// The shared static digits array is overwritten, so both boards reuse it.
@@ -178,7 +178,7 @@ public class Score : MonoBehaviour {
 			digitsX[i] = board[i].transform.localPosition.x;
 			board[i].renderer.material.color = color;
 
-			if(!checkmark) {
+			if(!firstDigitShown) {
 				if(digits[i] == 0) {
 					if(i != 0) {
 						board[i].renderer.material.SetTextureOffset("_MainTex", nullNumber);
@@ -192,7 +192,7 @@ public class Score : MonoBehaviour {
 					board[i].renderer.material.SetTextureOffset("_MainTex", number[digits[i]]);
 					board[i].transform.localPosition = new Vector3(digitsX[(digits.Length - j)], board[i].transform.localPosition.y, board[i].transform.localPosition.z);
 					j ++;
-					checkmark = true;
+					firstDigitShown = true;
 				}
 			}
 			else {

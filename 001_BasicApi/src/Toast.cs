@@ -13,10 +13,9 @@ public class Toast : MonoBehaviour {
 	void Awake() {
 		toast = gameObject;
 
-		// alpha briefly holds the width: half the screen wide and a quarter high, with the top
-		// edge against the top of the screen.
-		alpha = (Screen.width / 2);
-		toast.transform.localScale = new Vector3(alpha, (alpha / 2), 1);
+		// Half the screen wide and a quarter high, with the top edge against the top of the screen.
+		float width = (Screen.width / 2);
+		toast.transform.localScale = new Vector3(width, (width / 2), 1);
 		toast.transform.position = new Vector3(0, ((Screen.height / 2) - toast.transform.localScale.y), (Camera.main.transform.position.z + 2));
 
 		alpha = 0.0f;
